@@ -27,8 +27,8 @@ public class EndPoint : MonoBehaviour {
 		
 		
 		void SortTargetsByDistance(){
-				// This is a bubble sort that starts over after each swap. Because i is set to 0
-				// and then incremented, index 0 is not compared again after the first swap.
+				// This is a bubble sort that starts over from index 0 after each swap: i is set
+				// to -1, and the loop then adds one.
 				for(int i=0;i<targets.Count-1;i++){
 			
 						float d1= (targets[i].position-transform.position).sqrMagnitude;
@@ -38,7 +38,7 @@ public class EndPoint : MonoBehaviour {
 								Transform temp=targets[i];
 								targets[i]=targets[i+1];
 								targets[i+1]=temp;
-								i=0;
+								i=-1;
 						}
 				}
 		

@@ -48,6 +48,7 @@ public class JStore : MonoBehaviour {
 		onTimeclick = false;
 // define all the skus with their types
 		string[] skus = new string[] { "com.cyrivo.racetheplanes.removeads", "com.cyrivo.racetheplanes.unlockallplanes", "com.cyrivo.racetheplanes.unlockall", };
+		GoogleIAB.queryInventory(skus);
 		}
 	
 	void checkLocks() {
