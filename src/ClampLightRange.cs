@@ -46,5 +46,9 @@ public class ClampLightRange : MonoBehaviour
 			//clamp again in case we fubared the existing settings
 			m_light.range = Mathf.Max(m_light.range, _minRange);
 		}
+		else
+		{
+			m_light.range = _maxRange;
+		}
 	}
 }

@@ -44,5 +44,9 @@ public class ClampProjectorRange : MonoBehaviour
 		{
 			m_projector.farClipPlane = Mathf.Clamp(m_raycastHitInfo.distance + _rangeBias, _minRange,_maxRange);
 		}
+		else
+		{
+			m_projector.farClipPlane = _maxRange;
+		}
 	}
 }

@@ -46,7 +46,7 @@ public class FlightMove : MonoBehaviour
 								transform.Rotate (-.2f, 0, 0);
 						}
 				} else if (vertical < 0) {
-						if (transform.rotation.x > -.5) {
+						if (transform.rotation.x < .5) {
 								transform.Rotate (+.2f, 0, 0);
 						}
 			
@@ -69,9 +69,9 @@ public class FlightMove : MonoBehaviour
 				} else if (horizontal < 0) {
 			
 						if (transform.rotation.y > .5) {
-								transform.Rotate (-.7f, 1.5f, 0);
+								transform.Rotate (-.7f, -1.5f, 0);
 						} else {
-								transform.Rotate (0, 1.5f, .7f);
+								transform.Rotate (0, -1.5f, -.7f);
 						}
 			
 				}

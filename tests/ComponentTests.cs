@@ -115,6 +115,10 @@ public class ComponentTests : SceneTest
 		Host.Frame(0.1f);
 		Assert.Equal(4, light.range, 3);
 		Assert.Equal(2.5f, projector.farClipPlane, 3);
+		light.transform.rotation = projector.transform.rotation = Quaternion.Euler(0, 180, 0);
+		Host.Frame(0.1f);
+		Assert.Equal(100, light.range);
+		Assert.Equal(100, projector.farClipPlane);
 	}
 
 	[Fact]
@@ -192,6 +196,13 @@ public class ComponentTests : SceneTest
 		Input.axes["Horizontal"] = 1;
 		Run(1);
 		Assert.True(flight.transform.forward.x > 0.1f);
+		Input.axes["Horizontal"] = -1;
+		Run(2);
+		Assert.True(flight.transform.forward.x < -0.1f);
+		Input.axes["Horizontal"] = 0;
+		Input.axes["Vertical"] = -1;
+		Run(100);
+		Assert.InRange(flight.transform.rotation.x, 0.5f, 0.51f);
 	}
 
 	[Fact]
