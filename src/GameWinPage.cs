@@ -85,7 +85,7 @@ public class GameWinPage : MonoBehaviour
 				ExtraObjects ();
 				// Started by name so that StopCoroutine("forRank") can find it.
 				StartCoroutine ("forRank");
-				PlayGameServices.submitScore (GSConfig.LB_1, (long)MenuPage.totalscore);
+				PlayGameServices.submitScore (GSConfig.LB_1, MenuPage.totalscore);
 				Invoke ("LevelComAd", 0.9f);
 				Invoke ("acchivement", 1f);
 		}
@@ -135,11 +135,9 @@ public class GameWinPage : MonoBehaviour
 
 		void Update ()
 		{
-				Ray ray = cam.ScreenPointToRay (Input.mousePosition);
 				if (Input.GetMouseButtonDown (0)) {
 						ButtonsFuntionality (Input.mousePosition);	
 				}
-				RaycastHit hit;
 		}
 		
 	

@@ -86,14 +86,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
-
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			float tan = (float)Math.Tan(fieldOfView * Math.PI / 360);
-			Vector3 d = new Vector3((2 * position.x / Screen.width - 1) * tan * Screen.width / Screen.height, (2 * position.y / Screen.height - 1) * tan, 1);
-			return new Ray { origin = transform.position, direction = transform.rotation * d.normalized };
-		}
 	}
 
 	// A body with no gravity and no ground: forces change its velocity, and each frame moves it.
