@@ -75,10 +75,6 @@ public class FlightMove_old : MonoBehaviour
 			
 				
 								currentPos = transform.position;
-								float angInc = 0.2f;
-								if (currentAltitude > 220) {
-										angInc = 20f;
-								}
 								currentEulerAngles = rigidbody.transform.localEulerAngles;
 								// Pitch is reduced only while the local x angle wraps around 0,
 								// that is above 310 or below 60 degrees.
@@ -110,9 +106,9 @@ public class FlightMove_old : MonoBehaviour
 	
 		public void OnGUI ()
 		{
-				GUIStyle fontSize = new GUIStyle ();
-				fontSize.fontSize = 20;
-				GUI.Label (new Rect (10, 10, 100, 100), currentAltitude.ToString (), fontSize);
-				GUI.Label (new Rect (40, 40, 100, 100), "CurrentSpeed" + currentSpeed.ToString (), fontSize);
+				GUIStyle labelStyle = new GUIStyle ();
+				labelStyle.fontSize = 20;
+				GUI.Label (new Rect (10, 10, 100, 100), currentAltitude.ToString (), labelStyle);
+				GUI.Label (new Rect (40, 40, 100, 100), "CurrentSpeed" + currentSpeed.ToString (), labelStyle);
 		}
 }
