@@ -85,7 +85,7 @@ public class FlightMove : MonoBehaviour
 				// still replaces that speed on the same frame.
 				if (currentAlitude > 190) {
 						isTakenOff = true;
-						currentSpeed = 100;
+						currentSpeed = maxSpeed;
 				}
 		
 		
