@@ -98,11 +98,11 @@ public class FlightMove : MonoBehaviour
 	
 		public void OnGUI ()
 		{
-				GUIStyle fontSize = new GUIStyle ();
+				GUIStyle labelStyle = new GUIStyle ();
 		
-				fontSize.fontSize = 20;
+				labelStyle.fontSize = 20;
 		
-				GUI.Label (new Rect (40, 40, 100, 100), "takeoff" + takeoff.ToString (), fontSize);
+				GUI.Label (new Rect (40, 40, 100, 100), "takeoff" + takeoff.ToString (), labelStyle);
 		
 		}
 }
